@@ -60,6 +60,11 @@ namespace UnityEngine
 		}
 
 		public void SetActive (bool value) => activeSelf = value;
+
+		public void SendMessage (string methodName, object value = null)
+		{
+			if (components.OfType<MonoBehaviour> ().Count (b => b.Call (methodName, value)) == 0) Debug.Log ("SendMessage " + methodName + " has no receiver");
+		}
 	}
 
 	public class MonoBehaviour : Component
@@ -122,6 +127,7 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float time;
+		public static float deltaTime = 1f / 16;
 	}
 
 	public static class Debug
@@ -132,6 +138,7 @@ namespace UnityEngine
 	public static class Application
 	{
 		static readonly string[] levelNames = { "Main Menu", "Game Play" };
+		internal static Action[] scenes;
 		internal static List<GameObject> scene = new List<GameObject> ();
 		internal static List<(float time, MonoBehaviour target, string method)> invokes = new List<(float, MonoBehaviour, string)> ();
 		public static int loadedLevel;
@@ -145,6 +152,21 @@ namespace UnityEngine
 			scene.ForEach (Object.Destroy);
 			scene = new List<GameObject> ();
 			loadedLevel = index;
+			scenes[index] ();
+			MonoBehaviour.Wake (scene.SelectMany (o => o.components));
+		}
+
+		// One frame: Update on each live behaviour, then the Invokes that fall due.
+		internal static void Frame ()
+		{
+			foreach (var b in scene.SelectMany (o => o.components).OfType<MonoBehaviour> ().ToList ()) {
+				if (b) b.Call ("Update");
+			}
+			Time.time += Time.deltaTime;
+			foreach (var i in invokes.Where (i => i.time <= Time.time).ToList ()) {
+				invokes.Remove (i);
+				if (i.target) i.target.Call (i.method);
+			}
 		}
 
 		public static void OpenURL (string url) => Debug.Log ("OpenURL: " + url);
