@@ -70,7 +70,8 @@ public class MainScreen : MonoBehaviour
 	
 	void Update(){
 		
-		if(Input.GetKey(KeyCode.X)){
+		// the reset key, like the reset button, is for builds not ready for the store
+		if(!Game.isReadyForAppStore && Input.GetKey(KeyCode.X)){
 			ResetButtonClicked();
 		}
 	}

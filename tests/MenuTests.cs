@@ -60,12 +60,14 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void XWipesTheSavedKeysAndShowsTheStartingCoins ()
+	public void XKeepsTheSavedKeysInTheStoreBuildAndResetWipesThem ()
 	{
 		PlayerPrefs.SetInt ("Coins Left", 5);
 		PlayerPrefs.SetInt ("Is Theme Unlocked 4", 1);
 		Example.Start ();
 		Example.Step ("X");
+		Assert.Equal ("5", MainScreen.instance.totalCoinText.text);
+		Example.Step ("ResetButtonClicked");
 		Assert.Equal (0, PlayerPrefs.GetInt ("Is Theme Unlocked 4", 0));
 		Assert.Equal ("1000000", MainScreen.instance.totalCoinText.text);
 	}
